@@ -1,4 +1,4 @@
-// The start: does the host's part (loader, game, physics) and prints what the host sees.
+// The start: the host's part (loader, game, physics), printing what the host sees.
 using System;
 using Charmosa;
 using GameNetcodeStuff;

@@ -55,8 +55,9 @@ public class Collider : Component { }
 
 public static class Time
 {
-    public static float realtimeSinceStartup =>
-        (float)(DateTime.Now - Process.GetCurrentProcess().StartTime).TotalSeconds;
+    private static readonly DateTime startup = Process.GetCurrentProcess().StartTime;
+
+    public static float realtimeSinceStartup => (float)(DateTime.Now - startup).TotalSeconds;
 }
 
 public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
