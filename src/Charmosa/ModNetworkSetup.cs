@@ -20,7 +20,6 @@ internal static class ModNetworkSetup
 
     internal static void Install()
     {
-        // initialize-on-load serialization helpers
         foreach (var type in LoadableTypes())
         {
             // Calls by hand every non-public static method in this assembly marked
